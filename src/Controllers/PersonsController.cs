@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Web.Http;
+using Bhv.Api.Authentication;
+using Bhv.Api.Helpers;
+using Bhv.Api.Models.ViewModel;
+using JALRIRIO.BHV.Core.Service;
+using AutoMapper;
+using JALRIRIO.BHV.Core.Domain;
+using JALRIRIO.BHV.Core.Services;
+
+namespace Bhv.Api.Controllers
+{
+    public class PersonsController : ApiController
+    {
+        private readonly IPersonService _personService;
+        private readonly IBuildingService _buildingService;
+        private readonly ICheckinService _checkinService;
+
+        public PersonsController(
+            IPersonService personService, IBuildingService buildingService,ICheckinService checkinService)
+        {
+            _personService = personService;
+            _buildingService = buildingService;
+           _checkinService = checkinService;
+        }
+
+        [ValidateSubscriber]
+        public IEnumerable<PersonViewModel> Get()
+        {
+            IList<PersonViewModel> result = new List<PersonViewModel>();
+            IEnumerable<BHVPerson> persons = _personService.GetAllPersons();
+            foreach (BHVPerson person in persons)
+            {
+                PersonViewModel vm = new PersonViewModel
+                                         {
+                                             Id = person.Id,
+                                             LastName = person.LastName,
+                                             FirstName = person.FirstName,
+                                             ListImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75),
+                                             DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75),
+                                             HasEHBO = person.IsEHBO,
+                                             HasAdemlucht = person.IsAdemlucht,
+                                             HasBHVSV = person.IsBHVSV,
+                                             HasOntruimer = person.IsOntruimer,
+                                             HasReceptie = person.IsReceptie
+                                         };
+                if (person.Checkins.Any(x => !x.CheckOutTime.HasValue))
+                {
+                    Building build = person.Checkins.Where(x => !x.CheckOutTime.HasValue).Select(b => b.Building).FirstOrDefault();
+                    vm.IsCheckedIn = true;
+                    if(build != null)
+                        vm.BuildingId = build.Id;
+                    if(build!=null)
+                        vm.BuildingName = build.Name;
+                }
+
+                result.Add(vm);
+            }
+
+            return result;
+        }
+
+        [ValidateSubscriber]
+        public IEnumerable<PersonViewModel> Get(int id)
+        {
+
+            Building building = _buildingService.FindById(id);
+            IEnumerable<BHVPerson> persons = building.Checkins.Where(c => !c.CheckOutTime.HasValue).Select(p => p.BHVPerson); 
+            PersonViewModel vm = new PersonViewModel();
+            IList<PersonViewModel> result = new List<PersonViewModel>();
+            Mapper.CreateMap<BHVPerson, PersonViewModel>().ForMember(c=>c.FullName,m=>m.MapFrom(s=>s.LastName + "," + s.FirstName));
+            foreach (BHVPerson person in persons)
+            {
+                vm = Mapper.Map<BHVPerson, PersonViewModel>(person);
+                vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75);
+                vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person, 200);
+                vm.HasEHBO = person.IsEHBO ;
+                vm.HasAdemlucht = person.IsAdemlucht;
+                vm.HasBHVSV = person.IsBHVSV;
+                vm.HasOntruimer = person.IsOntruimer;
+                vm.HasReceptie = person.IsReceptie;
+                result.Add(vm);
+            }
+
+            return result;
+
+        }
+
+        [ValidateSubscriber]
+        public IEnumerable<PersonViewModel> Post(PersonRequestModel view)
+        {
+            Mapper.CreateMap<BHVPerson, PersonViewModel>().ForMember(c => c.FullName, m => m.MapFrom(s => s.LastName + "," + s.FirstName));
+
+            PersonViewModel vm = new PersonViewModel();
+            IList<PersonViewModel> result = new List<PersonViewModel>();
+            IEnumerable<BHVPerson> persons = new List<BHVPerson>();
+            IEnumerable<Building> buildings = new List<Building>();
+            if (view.Type.ToLower() == "all")
+            {
+                buildings = _buildingService.GetAll();
+            }
+            else if (view.Type.ToLower() == "assigned")
+            {
+                buildings = _buildingService.GetAllBuildingsForUser(User.Identity.Name);
+            }
+            else if (view.Type.ToLower() == "guest")
+            {
+                buildings = _buildingService.GetAllGuestBuildings(User.Identity.Name);
+            }
+
+
+                BHVPerson person = null;
+                person = _personService.GetPersonByAccountName(User.Identity.Name);
+                 if (person.Leader != null)
+                 persons = _personService.GetPersonsByleader(person.Leader.AccountName);
+                 else
+                 persons = _personService.GetPersonsByleader(person.AccountName);
+            foreach (BHVPerson person1 in persons)
+            {
+                vm = Mapper.Map<BHVPerson, PersonViewModel>(person1);
+                bool isocc = _checkinService.IsCheckedIn(person1);
+                vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 75);
+                vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 200);
+                vm.IsCheckedIn = isocc;
+                if (isocc)
+                {
+                   Checkin checkin =  _checkinService.GetActiveCheckinRecord(person1.AccountName);
+                   vm.BuildingId = checkin.Building.Id;
+                   vm.BuildingName = checkin.Building.Name;
+                }
+                vm.EMailAddress = person1.EmailAddress;
+                vm.HasEHBO = person1.IsEHBO;
+                vm.HasAdemlucht = person1.IsAdemlucht;
+                vm.HasBHVSV = person1.IsBHVSV;
+                vm.HasOntruimer = person1.IsOntruimer;
+                vm.HasReceptie = person1.IsReceptie;
+                result.Add(vm);
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Net.Http;
+using System.Web.Http.Controllers;
+using System.Web.Http.Dependencies;
+using System.Web.Http.Dispatcher;
+using Bhv.Api.DependencyResolution;
+using StructureMap;
+namespace Bhv.Api.Infrastructure
+{
+    public class StructureMapResolver : StructureMapDependencyScope, IDependencyResolver, IHttpControllerActivator
+    {
+        private readonly IContainer container;
+
+        public StructureMapResolver(IContainer container)
+            : base(container)
+        {
+            if (container == null)
+            {
+                throw new ArgumentNullException("container");
+            }
+
+            this.container = container;
+            this.container.Inject(typeof(IHttpControllerActivator), this);
+        }
+
+        public IDependencyScope BeginScope()
+        {
+            return new StructureMapDependencyScope(container.GetNestedContainer());
+        }
+        public IHttpController Create(HttpRequestMessage request,
+                   HttpControllerDescriptor controllerDescriptor,
+                   Type controllerType)
+        {
+            return this.container.GetNestedContainer().GetInstance(controllerType) as IHttpController;
+        }
+
+    }
+}
