@@ -54,7 +54,7 @@ namespace Bhv.Api.Controllers
         }
 
         [ValidateSubscriber]
-        public IEnumerable<BuildingViewModel> Post(BuildingRequestModel view)
+        public IEnumerable<BuildingViewModel> Post(PersonRequestModel view)
         {
             IList<BuildingViewModel> result = new List<BuildingViewModel>();
             IEnumerable<Building> availablebuildings = new List<Building>();

@@ -71,7 +71,8 @@ namespace Bhv.Api.Controllers
             IEnumerable<BHVPerson> persons = building.Checkins.Where(c => !c.CheckOutTime.HasValue).Select(p => p.BHVPerson); 
             PersonViewModel vm = new PersonViewModel();
             IList<PersonViewModel> result = new List<PersonViewModel>();
-            Mapper.CreateMap<BHVPerson, PersonViewModel>().ForMember(c=>c.FullName,m=>m.MapFrom(s=>s.LastName + "," + s.FirstName));
+            Mapper.Reset();
+            Mapper.Initialize(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c=>c.FullName,m=>m.MapFrom(s=>s.LastName + "," + s.FirstName)));
             foreach (BHVPerson person in persons)
             {
                 vm = Mapper.Map<BHVPerson, PersonViewModel>(person);
@@ -92,7 +93,8 @@ namespace Bhv.Api.Controllers
         [ValidateSubscriber]
         public IEnumerable<PersonViewModel> Post(PersonRequestModel view)
         {
-            Mapper.CreateMap<BHVPerson, PersonViewModel>().ForMember(c => c.FullName, m => m.MapFrom(s => s.LastName + "," + s.FirstName));
+            Mapper.Reset();
+            Mapper.Initialize(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c => c.FullName, m => m.MapFrom(s => s.LastName + "," + s.FirstName)));
 
             PersonViewModel vm = new PersonViewModel();
             IList<PersonViewModel> result = new List<PersonViewModel>();
