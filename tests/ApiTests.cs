@@ -77,8 +77,8 @@ namespace Bhv.Api.Tests
         [Fact]
         public void GetPersonsByBuildingListsCheckedInPersons()
         {
-            PersonViewModel[] persons = Read<PersonViewModel>("jan", "persons/1");
-            Assert.Equal(new[] { "Pietersen,Piet" }, persons.Select(p => p.FullName));
+            PersonViewModel[][] answers = Enumerable.Range(0, 20).AsParallel().WithDegreeOfParallelism(8).Select(i => Read<PersonViewModel>("jan", "persons/1")).ToArray();
+            Assert.All(answers, persons => Assert.Equal(new[] { "Pietersen,Piet" }, persons.Select(p => p.FullName)));
         }
 
         [Theory]

@@ -40,7 +40,7 @@ namespace Bhv.Api.Controllers
                                              LastName = person.LastName,
                                              FirstName = person.FirstName,
                                              ListImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75),
-                                             DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75),
+                                             DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person, 200),
                                              HasEHBO = person.IsEHBO,
                                              HasAdemlucht = person.IsAdemlucht,
                                              HasBHVSV = person.IsBHVSV,
@@ -71,11 +71,10 @@ namespace Bhv.Api.Controllers
             IEnumerable<BHVPerson> persons = building.Checkins.Where(c => !c.CheckOutTime.HasValue).Select(p => p.BHVPerson); 
             PersonViewModel vm = new PersonViewModel();
             IList<PersonViewModel> result = new List<PersonViewModel>();
-            Mapper.Reset();
-            Mapper.Initialize(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c=>c.FullName,m=>m.MapFrom(s=>s.LastName + "," + s.FirstName)));
+            IMapper mapper = new MapperConfiguration(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c=>c.FullName,m=>m.MapFrom(s=>s.LastName + "," + s.FirstName))).CreateMapper();
             foreach (BHVPerson person in persons)
             {
-                vm = Mapper.Map<BHVPerson, PersonViewModel>(person);
+                vm = mapper.Map<BHVPerson, PersonViewModel>(person);
                 vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75);
                 vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person, 200);
                 vm.HasEHBO = person.IsEHBO ;
@@ -93,8 +92,7 @@ namespace Bhv.Api.Controllers
         [ValidateSubscriber]
         public IEnumerable<PersonViewModel> Post(PersonRequestModel view)
         {
-            Mapper.Reset();
-            Mapper.Initialize(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c => c.FullName, m => m.MapFrom(s => s.LastName + "," + s.FirstName)));
+            IMapper mapper = new MapperConfiguration(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c => c.FullName, m => m.MapFrom(s => s.LastName + "," + s.FirstName))).CreateMapper();
 
             PersonViewModel vm = new PersonViewModel();
             IList<PersonViewModel> result = new List<PersonViewModel>();
@@ -122,7 +120,7 @@ namespace Bhv.Api.Controllers
                  persons = _personService.GetPersonsByleader(person.AccountName);
             foreach (BHVPerson person1 in persons)
             {
-                vm = Mapper.Map<BHVPerson, PersonViewModel>(person1);
+                vm = mapper.Map<BHVPerson, PersonViewModel>(person1);
                 bool isocc = _checkinService.IsCheckedIn(person1);
                 vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 75);
                 vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 200);

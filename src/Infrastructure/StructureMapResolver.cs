@@ -31,7 +31,9 @@ namespace Bhv.Api.Infrastructure
                    HttpControllerDescriptor controllerDescriptor,
                    Type controllerType)
         {
-            return this.container.GetNestedContainer().GetInstance(controllerType) as IHttpController;
+            IContainer nestedContainer = this.container.GetNestedContainer();
+            request.RegisterForDispose(nestedContainer);
+            return nestedContainer.GetInstance(controllerType) as IHttpController;
         }
 
     }
