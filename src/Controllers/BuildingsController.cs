@@ -72,7 +72,7 @@ namespace Bhv.Api.Controllers
                 availablebuildings = _buildingService.GetAllGuestBuildings(User.Identity.Name);
             }
 
-            IEnumerable<Building> persbuildings = _buildingService.GetBuildingsForPerson(int.Parse(_checkinService.GetBHVPerson(User.Identity.Name).Id.ToString()));
+            IEnumerable<Building> persbuildings = _buildingService.GetBuildingsForPerson(_checkinService.GetBHVPerson(User.Identity.Name).Id);
             foreach (Building building in availablebuildings)
             {
                 double distance =
@@ -80,7 +80,7 @@ namespace Bhv.Api.Controllers
                                            view.Latitude, view.Longitude,
                                            GeoCodeCalcMeasurement.Kilometers);
                 distance = distance * 1000;
-                if (persbuildings.Contains(building) && distance <= double.Parse(ConfigurationManager.AppSettings["DefaultRange"].ToString()))
+                if (persbuildings.Contains(building) && distance <= double.Parse(ConfigurationManager.AppSettings["DefaultRange"]))
                 {
                     BuildingViewModel vm = new BuildingViewModel();
                     vm.Id = building.Id;
