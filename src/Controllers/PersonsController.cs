@@ -69,12 +69,11 @@ namespace Bhv.Api.Controllers
 
             Building building = _buildingService.FindById(id);
             IEnumerable<BHVPerson> persons = building.Checkins.Where(c => !c.CheckOutTime.HasValue).Select(p => p.BHVPerson); 
-            PersonViewModel vm = new PersonViewModel();
             IList<PersonViewModel> result = new List<PersonViewModel>();
             IMapper mapper = new MapperConfiguration(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c=>c.FullName,m=>m.MapFrom(s=>s.LastName + "," + s.FirstName))).CreateMapper();
             foreach (BHVPerson person in persons)
             {
-                vm = mapper.Map<BHVPerson, PersonViewModel>(person);
+                PersonViewModel vm = mapper.Map<BHVPerson, PersonViewModel>(person);
                 vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person, 75);
                 vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person, 200);
                 vm.HasEHBO = person.IsEHBO ;
@@ -94,7 +93,6 @@ namespace Bhv.Api.Controllers
         {
             IMapper mapper = new MapperConfiguration(cfg => cfg.CreateMap<BHVPerson, PersonViewModel>().ForMember(c => c.FullName, m => m.MapFrom(s => s.LastName + "," + s.FirstName))).CreateMapper();
 
-            PersonViewModel vm = new PersonViewModel();
             IList<PersonViewModel> result = new List<PersonViewModel>();
             IEnumerable<BHVPerson> persons = new List<BHVPerson>();
             IEnumerable<Building> buildings = new List<Building>();
@@ -112,15 +110,14 @@ namespace Bhv.Api.Controllers
             }
 
 
-                BHVPerson person = null;
-                person = _personService.GetPersonByAccountName(User.Identity.Name);
+                BHVPerson person = _personService.GetPersonByAccountName(User.Identity.Name);
                  if (person.Leader != null)
                  persons = _personService.GetPersonsByleader(person.Leader.AccountName);
                  else
                  persons = _personService.GetPersonsByleader(person.AccountName);
             foreach (BHVPerson person1 in persons)
             {
-                vm = mapper.Map<BHVPerson, PersonViewModel>(person1);
+                PersonViewModel vm = mapper.Map<BHVPerson, PersonViewModel>(person1);
                 bool isocc = _checkinService.IsCheckedIn(person1);
                 vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 75);
                 vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 200);
