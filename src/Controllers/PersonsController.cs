@@ -115,25 +115,25 @@ namespace Bhv.Api.Controllers
                  persons = _personService.GetPersonsByleader(person.Leader.AccountName);
                  else
                  persons = _personService.GetPersonsByleader(person.AccountName);
-            foreach (BHVPerson person1 in persons)
+            foreach (BHVPerson teamMember in persons)
             {
-                PersonViewModel vm = mapper.Map<BHVPerson, PersonViewModel>(person1);
-                bool isocc = _checkinService.IsCheckedIn(person1);
-                vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 75);
-                vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(person1, 200);
-                vm.IsCheckedIn = isocc;
-                if (isocc)
+                PersonViewModel vm = mapper.Map<BHVPerson, PersonViewModel>(teamMember);
+                bool isCheckedIn = _checkinService.IsCheckedIn(teamMember);
+                vm.ListImageUrl = ImageHelper.GeneratePersonImageUrl(teamMember, 75);
+                vm.DetailsImageUrl = ImageHelper.GeneratePersonImageUrl(teamMember, 200);
+                vm.IsCheckedIn = isCheckedIn;
+                if (isCheckedIn)
                 {
-                   Checkin checkin =  _checkinService.GetActiveCheckinRecord(person1.AccountName);
+                   Checkin checkin =  _checkinService.GetActiveCheckinRecord(teamMember.AccountName);
                    vm.BuildingId = checkin.Building.Id;
                    vm.BuildingName = checkin.Building.Name;
                 }
-                vm.EMailAddress = person1.EmailAddress;
-                vm.HasEHBO = person1.IsEHBO;
-                vm.HasAdemlucht = person1.IsAdemlucht;
-                vm.HasBHVSV = person1.IsBHVSV;
-                vm.HasOntruimer = person1.IsOntruimer;
-                vm.HasReceptie = person1.IsReceptie;
+                vm.EMailAddress = teamMember.EmailAddress;
+                vm.HasEHBO = teamMember.IsEHBO;
+                vm.HasAdemlucht = teamMember.IsAdemlucht;
+                vm.HasBHVSV = teamMember.IsBHVSV;
+                vm.HasOntruimer = teamMember.IsOntruimer;
+                vm.HasReceptie = teamMember.IsReceptie;
                 result.Add(vm);
             }
 
